@@ -64,9 +64,9 @@ namespace fallingblocksconsole
             // The bottom border must exist before any contact test, because contact finds the
             // floor by seeing the '0' digits in row `height`.
             Module1.field1.bordercreate();
-            // Each pass reads one key here and direction reads another. Escape is only recognised
-            // by this read.
-            while (System.Console.ReadKey(true).Key != ConsoleKey.Escape)
+            // Each pass reads one key here and hands it to direction through keypressed, so every
+            // key acts once and Escape is recognised at any press.
+            while ((ConsoleKey)(Module1.keypressed = System.Console.ReadKey(true).Key) != ConsoleKey.Escape)
             {
                 Module1.direction();
                 if (Module1.block1.contact(Module1.field1.grid, Module1.field1.width, Module1.field1.height))
@@ -108,7 +108,7 @@ namespace fallingblocksconsole
 
         public static void direction()
         {
-            ConsoleKey key = System.Console.ReadKey(true).Key;
+            ConsoleKey key = (ConsoleKey)Module1.keypressed;
             // Moves left are refused once any filled block cell is already at column 0 or less.
             bool flag = key == ConsoleKey.LeftArrow & !Module1.block1.leftcontact(Module1.field1.width);
             if (flag)

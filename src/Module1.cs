@@ -600,7 +600,7 @@ namespace fallingblocksconsole
                     int num2 = this.width;
                     for (int j = 0; j <= num2; j = checked(j + 1))
                     {
-                        System.Console.Write(this.grid[j, i]);
+                        System.Console.Write(Operators.LikeString(Conversions.ToString(this.grid[j, i]), "[0-9]", CompareMethod.Binary) ? this.grid[j, i] : ' ');
                     }
                     System.Console.WriteLine();
                 }

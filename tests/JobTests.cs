@@ -1,0 +1,87 @@
+using System;
+using Xunit;
+
+namespace fallingblocksconsole.Tests
+{
+    public class JobTests
+    {
+        [Fact]
+        public void TickDropsTheBlockARowAndRedrawsScoreFieldAndBlock()
+        {
+            Game.New(3, 4, "1");
+            Game.Field.grid[1, 3] = '1';
+            Game.Block.xpos = 2;
+            string output = Game.Output(Module1.tick);
+            Assert.Equal(1, Game.Block.ypos);
+            // Each empty cell takes one blank column, so the placed cell stays in its column.
+            Assert.Equal("0    \n    \n    \n 1  \n0000\n1", output.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void ArrowKeysMoveTheBlockOncePerPressWithinTheWalls()
+        {
+            Game.New(6, 10, "1    1");
+            Game.Press(ConsoleKey.LeftArrow);
+            Assert.Equal(0, Game.Block.xpos);
+            Game.Press(ConsoleKey.RightArrow);
+            Assert.Equal(1, Game.Block.xpos);
+            Game.Press(ConsoleKey.RightArrow);
+            Assert.Equal(1, Game.Block.xpos);
+            Game.Press(ConsoleKey.DownArrow);
+            Game.Press(ConsoleKey.DownArrow);
+            Game.Press(ConsoleKey.UpArrow);
+            Assert.Equal(1, Game.Block.ypos);
+        }
+
+        [Fact]
+        public void SpaceTurnsTheBlockClockwise()
+        {
+            Game.New(10, 10, " 1", " 1", " 11");
+            Game.Block.xpos = -1;
+            Game.Press(ConsoleKey.Spacebar);
+            Assert.Equal(Game.Shape("", "   111", "   1"), Game.Block.array);
+            Assert.Equal(0, Game.Block.xpos);
+        }
+
+        [Fact]
+        public void ALandedBlockIsCopiedIntoTheFieldAndANewOneStartsTopLeft()
+        {
+            Game.New(6, 6, "", "", "  11");
+            Game.Block.xpos = 1;
+            Game.Block.ypos = 2;
+            Game.Output(Module1.tick);
+            Assert.Equal('1', Game.Field.grid[3, 5]);
+            Assert.Equal('1', Game.Field.grid[4, 5]);
+            Assert.Equal(0, Game.Block.xpos);
+            Assert.Equal(0, Game.Block.ypos);
+            Assert.Equal('1', Game.Block.array[2, 2]);
+            Assert.False(Game.Block.gameover);
+        }
+
+        [Fact]
+        public void AFilledRowIsClearedAndScored()
+        {
+            Game.New(4, 4, "", "", "1");
+            Game.Field.grid[0, 3] = '1';
+            Game.Field.grid[1, 3] = '1';
+            Game.Field.grid[4, 2] = '1';
+            Game.Block.xpos = 2;
+            Game.Output(Module1.tick);
+            Assert.Equal(1, Game.Score);
+            Assert.Equal('\0', Game.Field.grid[0, 3]);
+            Assert.Equal('1', Game.Field.grid[4, 3]);
+            Assert.Equal('0', Game.Field.grid[0, 4]);
+        }
+
+        [Fact]
+        public void ABlockThatLandsAtTheTopShowsGameover()
+        {
+            Game.New(6, 6, "", "", "  1");
+            Game.Field.grid[2, 3] = '1';
+            Game.Block.ypos = -1;
+            string output = Game.Output(Module1.tick);
+            Assert.True(Game.Block.gameover);
+            Assert.EndsWith("gameover", output);
+        }
+    }
+}

@@ -86,16 +86,17 @@ namespace fallingblocksconsole.Tests
         {
             Game.New(10, 4);
             char[,] grid = Game.Field.grid;
+            // Rows 1 and 3 hold 7 of width 10 (past 60%); row 2 holds 6 (not past it).
             for (int x = 0; x < 7; x++)
             {
                 grid[x, 1] = '1';
                 grid[x, 3] = '1';
-                grid[x + 1, 2] = x < 6 ? '2' : '\0';
+                grid[x, 2] = x < 6 ? '2' : '\0';
             }
             Assert.Equal(2, Game.Field.clearrow(60.0));
             for (int x = 0; x <= 10; x++)
             {
-                Assert.Equal(x >= 1 && x <= 6 ? '2' : '\0', grid[x, 3]);
+                Assert.Equal(x < 6 ? '2' : '\0', grid[x, 3]);
                 Assert.Equal('\0', grid[x, 2]);
                 Assert.Equal('0', grid[x, 4]);
             }

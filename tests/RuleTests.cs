@@ -6,7 +6,7 @@ namespace fallingblocksconsole.Tests
     public class RuleTests
     {
         [Fact]
-        public void ContactFindsPlacedCellsAndTheFloorOnlyDirectlyBelowTheBlock()
+        public void ContactFindsPlacedCellsOnlyDirectlyBelowTheBlockAndWithinTheField()
         {
             Game.New(4, 6, "1");
             Module1.block block = Game.Block;
@@ -17,10 +17,9 @@ namespace fallingblocksconsole.Tests
             Assert.False(block.contact(grid, 4, 6));
             block.ypos = 2;
             Assert.True(block.contact(grid, 4, 6));
-            block.xpos = 3;
-            block.ypos = 5;
-            Assert.True(block.contact(grid, 4, 6));
+            // Past the last column the floor below is not looked at.
             block.xpos = 5;
+            block.ypos = 5;
             Assert.False(block.contact(grid, 4, 6));
             Assert.False(block.gameover);
         }

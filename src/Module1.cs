@@ -228,8 +228,9 @@ namespace fallingblocksconsole
                         if (flag)
                         {
                             // The bounds use <= because the grid's last indices are gwidth and
-                            // gheight. The +1 looks one row below the block cell.
-                            bool flag2 = checked((this.xpos + j <= gwidth) & (this.ypos + i + 1 <= gheight));
+                            // gheight. The +1 looks one row below the block cell, which is above the
+                            // grid while Up has moved the block over the top.
+                            bool flag2 = checked((this.xpos + j <= gwidth) & (this.ypos + i + 1 >= 0) & (this.ypos + i + 1 <= gheight));
                             if (flag2)
                             {
                                 bool flag3 = Operators.LikeString(Conversions.ToString(grid[checked(this.xpos + j), checked(this.ypos + i + 1)]), "[0-9]", CompareMethod.Binary);
@@ -256,9 +257,9 @@ namespace fallingblocksconsole
             }
 
             /// <summary>
-            /// This copies the block's digit cells into the field at the block's offset. Rows at
-            /// gheight or beyond are not written, so the border row is never overwritten. It uses
-            /// Module1's shared indexh and indexw as loop counters.
+            /// This copies the block's digit cells into the field at the block's offset. Rows above
+            /// the top and rows at gheight or beyond are not written, so the border row is never
+            /// overwritten. It uses Module1's shared indexh and indexw as loop counters.
             /// </summary>
             public void togrid(ref char[,] garray, int gwidth, int gheight)
             {
@@ -275,7 +276,7 @@ namespace fallingblocksconsole
                         {
                             // The column limit `< gwidth + 1` is the same as `<= gwidth`, the last
                             // valid grid column.
-                            bool flag2 = checked((Module1.indexh + this.ypos < gheight) & (Module1.indexw + this.xpos < checked(gwidth + 1)));
+                            bool flag2 = checked((Module1.indexh + this.ypos >= 0) & (Module1.indexh + this.ypos < gheight) & (Module1.indexw + this.xpos < checked(gwidth + 1)));
                             if (flag2)
                             {
                                 garray[checked(Module1.indexw + this.xpos), checked(Module1.indexh + this.ypos)] = this.array[Module1.indexw, Module1.indexh];

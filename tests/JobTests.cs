@@ -31,6 +31,11 @@ namespace fallingblocksconsole.Tests
             Game.Press(ConsoleKey.DownArrow);
             Game.Press(ConsoleKey.UpArrow);
             Assert.Equal(1, Game.Block.ypos);
+            // Up may take the block over the top without ending the game.
+            Game.Press(ConsoleKey.UpArrow);
+            Game.Press(ConsoleKey.UpArrow);
+            Game.Press(ConsoleKey.UpArrow);
+            Assert.Equal(-2, Game.Block.ypos);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace fallingblocksconsole.Tests
         }
 
         [Fact]
-        public void TogridWritesNeitherTheFloorRowNorPastTheLastColumn()
+        public void TogridWritesNeitherTheFloorRowNorPastTheLastColumnNorAboveTheTop()
         {
             Game.New(4, 6, "11", "11");
             Module1.block block = Game.Block;
@@ -36,6 +36,9 @@ namespace fallingblocksconsole.Tests
             Assert.Equal('1', Game.Field.grid[4, 5]);
             Assert.Equal('0', Game.Field.grid[3, 6]);
             Assert.Equal('0', Game.Field.grid[4, 6]);
+            block.ypos = -1;
+            block.togrid(ref Game.Field.grid, 4, 6);
+            Assert.Equal('1', Game.Field.grid[3, 0]);
         }
 
         [Fact]

@@ -109,7 +109,8 @@ namespace fallingblocksconsole
         public static void direction()
         {
             ConsoleKey key = (ConsoleKey)Module1.keypressed;
-            // Moves left are refused once any filled block cell is already at column 0 or less.
+            // Moves left are refused once any filled block cell is already at column 0 or less, or
+            // has a placed cell just left of it.
             bool flag = key == ConsoleKey.LeftArrow & !Module1.block1.leftcontact(Module1.field1.width);
             if (flag)
             {
@@ -117,7 +118,7 @@ namespace fallingblocksconsole
             }
 
             // Moves right are refused once any filled cell reaches column `width`, the last valid
-            // grid index.
+            // grid index, or has a placed cell just right of it.
             bool flag2 = key == ConsoleKey.RightArrow & !Module1.block1.rightcontact(Module1.field1.width);
             if (flag2)
             {
@@ -182,6 +183,13 @@ namespace fallingblocksconsole
                             {
                                 return true;
                             }
+                            // A placed digit just left of the cell blocks the move too. Cells outside
+                            // the field's rows, or past its last column after a turn, are skipped.
+                            bool flag3 = checked((this.xpos + j <= gridwidth + 1) & (this.ypos + i >= 0) & (this.ypos + i <= Module1.field1.height));
+                            if (flag3 && Operators.LikeString(Conversions.ToString(Module1.field1.grid[checked(this.xpos + j - 1), checked(this.ypos + i)]), "[0-9]", CompareMethod.Binary))
+                            {
+                                return true;
+                            }
                         }
                     }
                 }
@@ -202,6 +210,13 @@ namespace fallingblocksconsole
                         {
                             bool flag2 = checked(this.xpos + j) >= gridwidth;
                             if (flag2)
+                            {
+                                return true;
+                            }
+                            // A placed digit just right of the cell blocks the move too. Cells outside
+                            // the field's rows are skipped.
+                            bool flag3 = checked((this.ypos + i >= 0) & (this.ypos + i <= Module1.field1.height));
+                            if (flag3 && Operators.LikeString(Conversions.ToString(Module1.field1.grid[checked(this.xpos + j + 1), checked(this.ypos + i)]), "[0-9]", CompareMethod.Binary))
                             {
                                 return true;
                             }

@@ -18,7 +18,7 @@ namespace fallingblocksconsole.Tests
         }
 
         [Fact]
-        public void ArrowKeysMoveTheBlockOncePerPressWithinTheWalls()
+        public void ArrowKeysMoveTheBlockOncePerPressWithinTheWallsAndPlacedCells()
         {
             Game.New(6, 10, "1    1");
             Game.Press(ConsoleKey.LeftArrow);
@@ -31,6 +31,14 @@ namespace fallingblocksconsole.Tests
             Game.Press(ConsoleKey.DownArrow);
             Game.Press(ConsoleKey.UpArrow);
             Assert.Equal(1, Game.Block.ypos);
+            // Placed cells just beside the block stop it as the walls do.
+            Game.Block.array = Game.Shape(" 1  1");
+            Game.Field.grid[1, 1] = '1';
+            Game.Field.grid[6, 1] = '1';
+            Game.Press(ConsoleKey.LeftArrow);
+            Assert.Equal(1, Game.Block.xpos);
+            Game.Press(ConsoleKey.RightArrow);
+            Assert.Equal(1, Game.Block.xpos);
             // Up may take the block over the top without ending the game.
             Game.Press(ConsoleKey.UpArrow);
             Game.Press(ConsoleKey.UpArrow);

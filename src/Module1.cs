@@ -18,8 +18,8 @@ namespace fallingblocksconsole
         private static int indexw;
         private static object keypressed;
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, so tick runs alongside the
-        /// key loop in Main and touches the same block, field and console.
+        /// System.Timers.Timer raises Elapsed on a thread-pool thread, so tick and the key loop in
+        /// Main both lock on this timer before they touch the same block, field and console.
         /// </summary>
         private static Timer sTimer = new Timer();
         private static char[,] grid = new char[2, 2];
@@ -58,7 +58,7 @@ namespace fallingblocksconsole
             Module1.sTimer.AutoReset = true;
             Module1.sTimer.Interval = 2000;
             Timer timer = Module1.sTimer;
-            ElapsedEventHandler handler = (sender, e) => Module1.tick();
+            ElapsedEventHandler handler = (sender, e) => { lock (Module1.sTimer) { Module1.tick(); } };
             timer.Elapsed += handler;
             Module1.sTimer.Start();
             // The bottom border must exist before any contact test, because contact finds the
@@ -68,11 +68,14 @@ namespace fallingblocksconsole
             // key acts once and Escape is recognised at any press.
             while ((ConsoleKey)(Module1.keypressed = System.Console.ReadKey(true).Key) != ConsoleKey.Escape)
             {
-                Module1.direction();
-                if (Module1.block1.contact(Module1.field1.grid, Module1.field1.width, Module1.field1.height))
+                lock (Module1.sTimer)
                 {
-                    Module1.block1.togrid(ref Module1.field1.grid, Module1.field1.width, Module1.field1.height);
-                    Module1.block1.newblock();
+                    Module1.direction();
+                    if (Module1.block1.contact(Module1.field1.grid, Module1.field1.width, Module1.field1.height))
+                    {
+                        Module1.block1.togrid(ref Module1.field1.grid, Module1.field1.width, Module1.field1.height);
+                        Module1.block1.newblock();
+                    }
                 }
             }
         }

@@ -65,8 +65,9 @@ namespace fallingblocksconsole
             // floor by seeing the '0' digits in row `height`.
             Module1.field1.bordercreate();
             // Each pass reads one key here and hands it to direction through keypressed, so every
-            // key acts once and Escape is recognised at any press.
-            while ((ConsoleKey)(Module1.keypressed = System.Console.ReadKey(true).Key) != ConsoleKey.Escape)
+            // key acts once and Escape is recognised at any press. Once tick has shown gameover and
+            // stopped the timer, the next key ends the game.
+            while ((ConsoleKey)(Module1.keypressed = System.Console.ReadKey(true).Key) != ConsoleKey.Escape && Module1.sTimer.Enabled)
             {
                 lock (Module1.sTimer)
                 {
@@ -94,8 +95,13 @@ namespace fallingblocksconsole
                 // Rows are cleared only after the landed block is copied into the grid, so its
                 // cells count toward the row fill.
                 Module1.score = checked(Module1.field1.clearrow(Module1.percentfill) + Module1.score);
+                // A new block that already rests on placed cells lands at the top row, which sets
+                // gameover before the next drop could take it into them.
+                Module1.block1.contact(Module1.field1.grid, Module1.field1.width, Module1.field1.height);
+                // The timer stops at gameover, so no later tick spawns a block or clears the message.
                 if (Module1.block1.gameover)
                 {
+                    Module1.sTimer.Stop();
                     System.Console.SetCursorPosition(0, 0);
                     System.Console.Write("gameover");
                 }

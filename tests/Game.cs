@@ -22,6 +22,8 @@ namespace fallingblocksconsole.Tests
 
         public static int Score => (int)Member("score").GetValue(null);
 
+        public static System.Timers.Timer Timer => (System.Timers.Timer)Member("sTimer").GetValue(null);
+
         public static void New(int width, int height, params string[] shape)
         {
             Member("score").SetValue(null, 0);

@@ -59,12 +59,12 @@ namespace fallingblocksconsole.Tests
         [Fact]
         public void ALandedBlockIsCopiedIntoTheFieldAndANewOneStartsTopLeft()
         {
-            Game.New(6, 6, "", "", "  11");
+            Game.New(6, 8, "", "", "  11");
             Game.Block.xpos = 1;
-            Game.Block.ypos = 2;
+            Game.Block.ypos = 4;
             Game.Output(Module1.tick);
-            Assert.Equal('1', Game.Field.grid[3, 5]);
-            Assert.Equal('1', Game.Field.grid[4, 5]);
+            Assert.Equal('1', Game.Field.grid[3, 7]);
+            Assert.Equal('1', Game.Field.grid[4, 7]);
             Assert.Equal(0, Game.Block.xpos);
             Assert.Equal(0, Game.Block.ypos);
             Assert.Equal('1', Game.Block.array[2, 2]);
@@ -92,9 +92,18 @@ namespace fallingblocksconsole.Tests
             Game.New(6, 6, "", "", "  1");
             Game.Field.grid[2, 3] = '1';
             Game.Block.ypos = -1;
+            Game.Timer.Start();
             string output = Game.Output(Module1.tick);
             Assert.True(Game.Block.gameover);
             Assert.EndsWith("gameover", output);
+            // No later tick spawns a block or clears the message.
+            Assert.False(Game.Timer.Enabled);
+            // A new block that already rests on placed cells is gameover before the next drop.
+            Game.New(6, 6, "1");
+            Game.Field.grid[2, 3] = '1';
+            Game.Block.ypos = 4;
+            Game.Output(Module1.tick);
+            Assert.True(Game.Block.gameover);
         }
     }
 }

@@ -172,7 +172,7 @@ namespace fallingblocksconsole
                 this.array = new char[checked(this.width + 1), checked(this.height + 1)];
                 this.gameover = false;
                 this.blockrandom = true;
-                this.num = 1;
+                this.blockcount = 1;
             }
 
             public bool leftcontact(int gridwidth)
@@ -320,27 +320,26 @@ namespace fallingblocksconsole
             {
                 this.xpos = 0;
                 this.ypos = 0;
-                this.num = checked(this.num + 1);
-                int num = 0;
-                int num2 = 3;
+                this.blockcount = checked(this.blockcount + 1);
+                int lowerbound = 0;
+                int upperbound = 3;
                 if (this.r == null)
                 {
                     this.r = new Random();
                 }
-                int num3 = this.r.Next(num, checked(num2 + 1));
+                int shape = this.r.Next(lowerbound, checked(upperbound + 1));
                 if (this.r2 == null)
                 {
                     this.r2 = new Random();
                 }
                 int num4 = this.r2.Next(0, 2);
                 this.array = new char[checked(this.width + 1), checked(this.height + 1)];
-                // With blockrandom true, -(1) == 0 is false, so the random-shape branch below
-                // runs. The fixed shapes are used only when blockrandom is false.
-                bool flag = -(this.blockrandom ? 1 : 0) == 0;
+                // The fixed shapes are used only when blockrandom is false; otherwise the
+                // random-shape branch below runs.
+                bool flag = !this.blockrandom;
                 if (flag)
                 {
-                    int tetrinomo = num3;
-                    switch (tetrinomo)
+                    switch (shape)
                     {
                         case 0:
                             {
@@ -539,7 +538,7 @@ namespace fallingblocksconsole
             public char[,] array;
             public bool gameover;
             public bool blockrandom;
-            private int num;
+            private int blockcount;
             private Random r;
             private Random r2;
         }

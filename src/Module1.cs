@@ -377,19 +377,19 @@ namespace fallingblocksconsole
                 }
                 else
                 {
-                    // array5 marks cells connected to the centre (2,2). Only connected cells
+                    // connected marks the cells joined to the centre (2,2). Only connected cells
                     // survive, so a random piece is always one 4-connected group containing (2,2).
-                    bool[,] array5 = new bool[checked(this.width + 1), checked(this.height + 1)];
+                    bool[,] connected = new bool[checked(this.width + 1), checked(this.height + 1)];
                     int num5 = this.height;
                     for (int i = 0; i <= num5; i = checked(i + 1))
                     {
                         int num6 = this.width;
                         for (int j = 0; j <= num6; j = checked(j + 1))
                         {
-                            array5[j, i] = false;
+                            connected[j, i] = false;
                         }
                     }
-                    array5[2, 2] = true;
+                    connected[2, 2] = true;
                     int num7 = this.height;
                     for (int k = 0; k <= num7; k = checked(k + 1))
                     {
@@ -405,58 +405,58 @@ namespace fallingblocksconsole
                         }
                     }
                     this.array[2, 2] = '1';
-                    // The number of flood passes is round(width / 2) + 1, because m runs 0..num9
+                    // The number of flood passes is round(width / 2) + 1, because m runs 0..lastpass
                     // inclusive. Math.Round rounds half to even, so for width 5, round(2.5) is 2
                     // and there are 3 passes. The passes limit how far from the centre a
                     // connection can spread.
-                    double num9 = Math.Round((double)this.width / 2.0);
+                    double lastpass = Math.Round(this.width / 2.0);
                     int m = 0;
-                    while ((double)m <= num9)
+                    while (m <= lastpass)
                     {
                         int num10 = this.height;
-                        for (int n = 0; n <= num10; n = checked(n + 1))
+                        for (int i = 0; i <= num10; i = checked(i + 1))
                         {
                             int num11 = this.width;
-                            for (int num12 = 0; num12 <= num11; num12 = checked(num12 + 1))
+                            for (int j = 0; j <= num11; j = checked(j + 1))
                             {
                                 // A cell joins when a 4-neighbour is already marked and the cell
                                 // itself is filled. Within one pass, marks spread further
                                 // rightward and downward than upward or leftward because of the
                                 // scan order.
-                                bool flag3 = num12 != 0;
+                                bool flag3 = j != 0;
                                 if (flag3)
                                 {
-                                    bool flag4 = array5[checked(num12 - 1), n] & Operators.LikeString(Conversions.ToString(this.array[num12, n]), "[0-9]", CompareMethod.Binary);
+                                    bool flag4 = connected[checked(j - 1), i] & Operators.LikeString(Conversions.ToString(this.array[j, i]), "[0-9]", CompareMethod.Binary);
                                     if (flag4)
                                     {
-                                        array5[num12, n] = true;
+                                        connected[j, i] = true;
                                     }
                                 }
-                                bool flag5 = num12 != this.width;
+                                bool flag5 = j != this.width;
                                 if (flag5)
                                 {
-                                    bool flag6 = array5[checked(num12 + 1), n] & Operators.LikeString(Conversions.ToString(this.array[num12, n]), "[0-9]", CompareMethod.Binary);
+                                    bool flag6 = connected[checked(j + 1), i] & Operators.LikeString(Conversions.ToString(this.array[j, i]), "[0-9]", CompareMethod.Binary);
                                     if (flag6)
                                     {
-                                        array5[num12, n] = true;
+                                        connected[j, i] = true;
                                     }
                                 }
-                                bool flag7 = n != 0;
+                                bool flag7 = i != 0;
                                 if (flag7)
                                 {
-                                    bool flag8 = array5[num12, checked(n - 1)] & Operators.LikeString(Conversions.ToString(this.array[num12, n]), "[0-9]", CompareMethod.Binary);
+                                    bool flag8 = connected[j, checked(i - 1)] & Operators.LikeString(Conversions.ToString(this.array[j, i]), "[0-9]", CompareMethod.Binary);
                                     if (flag8)
                                     {
-                                        array5[num12, n] = true;
+                                        connected[j, i] = true;
                                     }
                                 }
-                                bool flag9 = n != this.height;
+                                bool flag9 = i != this.height;
                                 if (flag9)
                                 {
-                                    bool flag10 = array5[num12, checked(n + 1)] & Operators.LikeString(Conversions.ToString(this.array[num12, n]), "[0-9]", CompareMethod.Binary);
+                                    bool flag10 = connected[j, checked(i + 1)] & Operators.LikeString(Conversions.ToString(this.array[j, i]), "[0-9]", CompareMethod.Binary);
                                     if (flag10)
                                     {
-                                        array5[num12, n] = true;
+                                        connected[j, i] = true;
                                     }
                                 }
                             }
@@ -464,16 +464,16 @@ namespace fallingblocksconsole
                         m = checked(m + 1);
                     }
                     int num13 = this.height;
-                    for (int num14 = 0; num14 <= num13; num14 = checked(num14 + 1))
+                    for (int i = 0; i <= num13; i = checked(i + 1))
                     {
                         int num15 = this.width;
-                        for (int num16 = 0; num16 <= num15; num16 = checked(num16 + 1))
+                        for (int j = 0; j <= num15; j = checked(j + 1))
                         {
                             // Filled cells never reached from the centre are emptied here.
-                            bool flag11 = !array5[num16, num14];
+                            bool flag11 = !connected[j, i];
                             if (flag11)
                             {
-                                this.array[num16, num14] = '\0';
+                                this.array[j, i] = '\0';
                             }
                         }
                     }

@@ -16,7 +16,7 @@ namespace fallingblocksconsole
         private static int speed;
         private static int indexh;
         private static int indexw;
-        private static object keypressed;
+        private static ConsoleKey keypressed;
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so tick and the key loop in
         /// Main both lock on this timer before they touch the same block, field and console.
@@ -57,9 +57,7 @@ namespace fallingblocksconsole
             // AutoReset keeps the 2000 ms tick repeating. Each tick drops the block one row.
             Module1.sTimer.AutoReset = true;
             Module1.sTimer.Interval = 2000;
-            Timer timer = Module1.sTimer;
-            ElapsedEventHandler handler = (sender, e) => { lock (Module1.sTimer) { Module1.tick(); } };
-            timer.Elapsed += handler;
+            Module1.sTimer.Elapsed += (sender, e) => { lock (Module1.sTimer) { Module1.tick(); } };
             Module1.sTimer.Start();
             // The bottom border must exist before any contact test, because contact finds the
             // floor by seeing the '0' digits in row `height`.
@@ -67,7 +65,7 @@ namespace fallingblocksconsole
             // Each pass reads one key here and hands it to direction through keypressed, so every
             // key acts once and Escape is recognised at any press. Once tick has shown gameover and
             // stopped the timer, the next key ends the game.
-            while ((ConsoleKey)(Module1.keypressed = System.Console.ReadKey(true).Key) != ConsoleKey.Escape && Module1.sTimer.Enabled)
+            while ((Module1.keypressed = System.Console.ReadKey(true).Key) != ConsoleKey.Escape && Module1.sTimer.Enabled)
             {
                 lock (Module1.sTimer)
                 {
@@ -117,7 +115,7 @@ namespace fallingblocksconsole
 
         public static void direction()
         {
-            ConsoleKey key = (ConsoleKey)Module1.keypressed;
+            ConsoleKey key = Module1.keypressed;
             // Moves left are refused once any filled block cell is already at column 0 or less, or
             // has a placed cell just left of it.
             bool flag = key == ConsoleKey.LeftArrow & !Module1.block1.leftcontact(Module1.field1.width);

@@ -555,13 +555,13 @@ namespace fallingblocksconsole
             {
                 int result = 0;
                 int num = 0;
-                int num2 = 0;
+                int filled = 0;
                 Module1.@field @field = this;
                 int num3 = checked(this.height - 1);
                 @field.indexh = 0;
                 while (@field.indexh <= num3)
                 {
-                    num2 = 0;
+                    filled = 0;
                     Module1.@field @field2 = this;
                     int num4 = this.width;
                     @field2.indexw = 0;
@@ -570,13 +570,13 @@ namespace fallingblocksconsole
                         bool flag = Operators.LikeString(Conversions.ToString(this.grid[@field2.indexw, @field.indexh]), "[0-9]", CompareMethod.Binary);
                         if (flag)
                         {
-                            num2 = checked(num2 + 1);
+                            filled = checked(filled + 1);
                         }
                         @field2.indexw = checked(@field2.indexw + 1);
                     }
                     // The filled count covers width+1 columns but is divided by width. With width
                     // 10 and 60 percent, a row clears at 7 or more filled cells.
-                    bool flag2 = (double)num2 / (double)this.width > percentfill / 100.0;
+                    bool flag2 = (double)filled / this.width > percentfill / 100.0;
                     if (flag2)
                     {
                         Module1.@field @field3 = this;
@@ -605,7 +605,7 @@ namespace fallingblocksconsole
                             num = checked(num + 1);
                         }
                     }
-                    num2 = 0;
+                    filled = 0;
                     @field.indexh = checked(@field.indexh + 1);
                 }
                 return result;
